@@ -30,6 +30,16 @@ public class TweenMoneyText : MonoBehaviour
         startingPos = transform.position;
     }
 
+    private void OnEnable()
+    {
+        T4EventManager.StartListening<bool>(T4EventsID.TWEENMONEYCHANGED, StartTween);
+    }
+
+    private void OnDisable()
+    {
+        T4EventManager.StopListening<bool>(T4EventsID.TWEENMONEYCHANGED, StartTween);
+    }
+
     private void StartTween(bool positive)
     {
         StartCoroutine(TweenText(positive));
@@ -61,6 +71,8 @@ public class TweenMoneyText : MonoBehaviour
             yield return null;
         }
         alpha.a = 0;
+        text.color = alpha;
+        transform.position = startingPos;
         valueToLerp = endValue;
 
     }

@@ -82,14 +82,20 @@ namespace AFramework
 
         private void OnEnable()
         {
-            // The listener is added on enable and removed on disable, so a disabled tween ignores
-            // playEvent.
-            T4EventManager.StartListening(playEvent, PlayTweenWrap);
+            // The listener is added on enable and removed on disable, so a disabled tween, or one
+            // with playOnEvent off, ignores playEvent.
+            if (playOnEvent)
+            {
+                T4EventManager.StartListening(playEvent, PlayTweenWrap);
+            }
         }
 
         private void OnDisable()
         {
-            T4EventManager.StopListening(playEvent, PlayTweenWrap);
+            if (playOnEvent)
+            {
+                T4EventManager.StopListening(playEvent, PlayTweenWrap);
+            }
         }
 
         private void Start()

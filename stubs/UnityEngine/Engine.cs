@@ -102,7 +102,11 @@ namespace UnityEngine
                 {
                     field.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
                 }
-                else if ((type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) || type == typeof(AnimationCurve)
+                else if (type == typeof(AnimationCurve))
+                {
+                    field.SetValue(target, new AnimationCurve());
+                }
+                else if ((type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                     || (type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && !typeof(Object).IsAssignableFrom(type)))
                 {
                     field.SetValue(target, Activator.CreateInstance(type, true));

@@ -114,15 +114,20 @@ namespace UnityEngine
 
         internal void DestroyAll()
         {
+            if (destroyed)
+            {
+                return;
+            }
+            var ownTransform = transform;
+            foreach (var child in ownTransform.children.ToArray())
+            {
+                child.gameObject.DestroyAll();
+            }
             foreach (var component in components.ToArray())
             {
                 component.DestroyComponent();
             }
-            foreach (var child in transform.children.ToArray())
-            {
-                child.gameObject.DestroyAll();
-            }
-            transform.SetParent(null);
+            ownTransform.SetParent(null);
             scene.Remove(this);
             destroyed = true;
         }
