@@ -5,11 +5,11 @@ using Xunit;
 
 public class PlayerLoopTests : SceneTest
 {
-    private readonly PlayerScene scene;
+    private readonly GameScene scene;
 
     public PlayerLoopTests()
     {
-        scene = new PlayerScene(4, 4);
+        scene = new GameScene(4, 4);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class PlayerLoopTests : SceneTest
         Select(asked);
         scene.List.Confirm();
 
-        Assert.Equal(new[] { 110, 55 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 110, 35 }, new[] { scene.Game.Chash, scene.Game.Sanity });
         Assert.DoesNotContain(asked, scene.Requests.RequestModels);
         Assert.DoesNotContain(asked, scene.Requests.InGameRequestModels);
         Assert.Equal(3, scene.Rows.Count(r => r.Image.gameObject.activeSelf));
@@ -67,14 +67,14 @@ public class PlayerLoopTests : SceneTest
         Select(scene.Requests.InGameRequestModels.First(r => r != asked));
         scene.List.Confirm();
         Assert.Equal("I am sure you have \nmade a mistake", Reply());
-        Assert.Equal(new[] { 90, 40 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 90, 20 }, new[] { scene.Game.Chash, scene.Game.Sanity });
 
         asked = Ask();
         AllowParity(asked, false);
         Select(asked);
         scene.List.Confirm();
         Assert.Equal("I am sure you have \nmade a mistake", Reply());
-        Assert.Equal(new[] { 80, 30 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 80, 10 }, new[] { scene.Game.Chash, scene.Game.Sanity });
         Assert.Equal(Color.red, scene.AnswerLight.color);
     }
 
@@ -85,13 +85,13 @@ public class PlayerLoopTests : SceneTest
         AllowParity(asked, true);
         scene.List.Deny();
         Assert.Equal("I am sure you have \nmade a mistake", Reply());
-        Assert.Equal(new[] { 90, 40 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 90, 20 }, new[] { scene.Game.Chash, scene.Game.Sanity });
 
         asked = Ask();
         AllowParity(asked, false);
         scene.List.Deny();
         Assert.Equal("Ah crap \nI tried", Reply());
-        Assert.Equal(new[] { 90, 45 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 90, 25 }, new[] { scene.Game.Chash, scene.Game.Sanity });
     }
 
     [Fact]
@@ -103,7 +103,7 @@ public class PlayerLoopTests : SceneTest
         scene.List.Confirm();
         scene.List.Deny();
 
-        Assert.Equal(new[] { 100, 50 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 100, 30 }, new[] { scene.Game.Chash, scene.Game.Sanity });
         Assert.Equal(4, scene.Requests.InGameRequestModels.Count);
         Assert.Equal(4, scene.Requests.RequestModels.Count);
     }

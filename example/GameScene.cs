@@ -1,25 +1,35 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using AFramework;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The player's loop as the scene joins it: managers, the visitor, today's list and the money text.
+/// The game's scene, built in code with blank placeholder art, as the engine would load it: each
+/// object gets its inspector values while inactive, then is activated, GameManager first.
 /// </summary>
-public class PlayerScene
+public class GameScene
 {
     public GameManager Game;
     public RequestManager Requests;
     public Requester Requester;
+    public Animator VisitorAnimator;
     public SimpleHelvetica Words;
     public RequestList List;
     public RequestList.Row[] Rows;
     public Text MoneyText;
     public Image AnswerLight;
+    public SanityManager Sanity;
+    public Animator Lights;
+    public GameObject[] Ghosts;
+    public Transform Clock;
+    public CanvasGroup Curtain;
+    public OpenURL Link;
 
-    public PlayerScene(int requestCount, int inGameRequestCount)
+    public GameScene(int requestCount, int inGameRequestCount)
     {
-        Game = Engine.Add<GameManager>(new GameObject("GameManager"), "chash", 100, "sanity", 50,
+        Game = Engine.Add<GameManager>(new GameObject("GameManager"), "chash", 100, "sanity", 30,
             "WinningChash", 10, "LoosingChash", -10, "WinningSanity", 5, "LoosingSanity", -10);
         Engine.Add<AudioManager>(new GameObject("AudioManager"));
 
@@ -32,9 +42,10 @@ public class PlayerScene
             "correctSfx", Sound("correct"), "wrongSfx", Sound("wrong"));
 
         var visitor = new GameObject("Visitor", typeof(Animator));
+        VisitorAnimator = visitor.GetComponent<Animator>();
         Words = Engine.Add<SimpleHelvetica>(new GameObject("Words"));
         Words.transform.SetParent(visitor.transform);
-        Requester = Engine.Add<Requester>(visitor, "simpleHelvetica", Words, "animator", visitor.GetComponent<Animator>(),
+        Requester = Engine.Add<Requester>(visitor, "simpleHelvetica", Words, "animator", VisitorAnimator,
             "simpleHelveticaMaterialDefault", new Material { name = "default" }, "simpleHelveticaMaterialObject", new Material { name = "object" },
             "footStepSx", Sound("step left"), "footStepDx", Sound("step right"), "clientChatting", Sound("chat"));
 
@@ -48,6 +59,32 @@ public class PlayerScene
 
         MoneyText = new GameObject("MoneyText", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
         Engine.Add<TweenMoneyText>(MoneyText.gameObject);
+
+        Lights = new GameObject("Lights", typeof(Animator)).GetComponent<Animator>();
+        var flicker = Engine.Add<AnimatorTrigger>(Lights.gameObject, "parameterToToggle", "Flicker");
+        Clock = new GameObject("Clock").transform;
+        var clockEnd = new GameObject("ClockEnd").transform;
+        clockEnd.position = new Vector3(0, 2, 0);
+        var swing = Engine.Add<TransformationTrigger>(Clock.gameObject, "start", new GameObject("ClockStart").transform, "end", clockEnd,
+            "duration", 2f, "curve", AnimationCurve.Linear(0, 0, 1, 1), "animationMode", 1, "target", Clock);
+        Ghosts = new GameObject[3];
+        for (int i = 0; i < Ghosts.Length; i++)
+        {
+            Ghosts[i] = new GameObject("Ghost " + i);
+            Ghosts[i].SetActive(false);
+        }
+        var ghosts = Engine.Add<RandomEnablerTrigger>(new GameObject("Ghosts"), "oneShot", false, "ratio", 1f, "targets", Ghosts);
+        Sanity = Engine.Add<SanityManager>(new GameObject("SanityManager"), "sanitySets",
+            new[] { SanityRange(0, 40, flicker), SanityRange(0, 30, swing), SanityRange(-100, 20, ghosts) });
+
+        Curtain = new GameObject("Curtain", typeof(CanvasGroup)).GetComponent<CanvasGroup>();
+        Curtain.alpha = 0;
+        Engine.Add<TweenValue>(Curtain.gameObject, "destinations", new[] { 1f, 0f }, "duration", 2f, "curve", AnimationCurve.Linear(0, 0, 1, 1),
+            "playOnStart", false, "playEvent", T4EventsID.TRIGGERENDDAY);
+        Engine.Add<TweenGroup>(Curtain.gameObject);
+
+        Engine.Add<ScreenController>(new GameObject("ScreenController"), "fixedResolution", new Vector2Int(1280, 720));
+        Link = Engine.Add<OpenURL>(new GameObject("Link"), "URL", "https://example.com/lost-and-found");
     }
 
     /// <summary>
@@ -61,5 +98,11 @@ public class PlayerScene
     private static SourceSettings Sound(string clip)
     {
         return new SourceSettings { Clip = new AudioClip { name = clip } };
+    }
+
+    private static object SanityRange(int min, int max, SanityTrigger trigger)
+    {
+        var set = Activator.CreateInstance(typeof(SanityManager).GetNestedType("SanitySet", BindingFlags.NonPublic), true);
+        return Engine.Set(set, "sanityThresholdMin", min, "sanityThresholdMax", max, "sanityTrigger", trigger);
     }
 }
