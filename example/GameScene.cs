@@ -100,7 +100,7 @@ public class GameScene
         return new SourceSettings { Clip = new AudioClip { name = clip } };
     }
 
-    private static object SanityRange(int min, int max, SanityTrigger trigger)
+    public static object SanityRange(int min, int max, SanityTrigger trigger)
     {
         var set = Activator.CreateInstance(typeof(SanityManager).GetNestedType("SanitySet", BindingFlags.NonPublic), true);
         return Engine.Set(set, "sanityThresholdMin", min, "sanityThresholdMax", max, "sanityTrigger", trigger);
