@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: the host's frame loop and scene loader, and the static services
 // that the scripts call. Nothing is drawn, heard or opened; what would be is recorded.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

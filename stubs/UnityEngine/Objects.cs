@@ -182,8 +182,8 @@ namespace UnityEngine
     /// </summary>
     public class MonoBehaviour : Component
     {
-        private bool awake, enabled;
-        internal bool started;
+        private bool awake;
+        internal bool started, isActiveAndEnabled;
         private readonly List<Routine> routines = new List<Routine>();
 
         private class Routine
@@ -193,8 +193,6 @@ namespace UnityEngine
             public double resumeAt;
         }
 
-        internal bool isActiveAndEnabled => enabled;
-
         internal void Enable()
         {
             if (!awake)
@@ -202,18 +200,18 @@ namespace UnityEngine
                 awake = true;
                 Engine.Send(this, "Awake");
             }
-            if (!enabled && !destroyed && gameObject.activeSelf)
+            if (!isActiveAndEnabled && !destroyed && gameObject.activeSelf)
             {
-                enabled = true;
+                isActiveAndEnabled = true;
                 Engine.Send(this, "OnEnable");
             }
         }
 
         internal void Disable()
         {
-            if (enabled)
+            if (isActiveAndEnabled)
             {
-                enabled = false;
+                isActiveAndEnabled = false;
                 routines.Clear();
                 Engine.Send(this, "OnDisable");
             }
