@@ -213,7 +213,7 @@ public class RequestManager : MonoBehaviour
         InGameRequestModels.Clear();
         GenerateModels();
 
-        random = Random.Range(0, 1);
+        random = Random.Range(0, 2);
         if (random == 0)
             GameManager.Instance.OddProhibited = true;
         else

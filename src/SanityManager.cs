@@ -61,6 +61,7 @@ public class SanityManager : MonoBehaviour
 
     private void OnDisable()
     {
+        T4EventManager.StopListening<int>(T4EventsID.ONSANITYUPDATE, OnSanityUpdate);
         T4EventManager.StopListening(T4EventsID.TRIGGERENDDAY, OnEndDay);
     }
 

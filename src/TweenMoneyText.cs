@@ -61,11 +61,11 @@ public class TweenMoneyText : MonoBehaviour
         while (timeElapsed < lerpDuration)
         {
             // valueToLerp runs from 0 to 10 over 3 s, so the Lerps below reach full alpha and
-            // movement after about 0.3 s.
+            // 10 units above the start after about 0.3 s.
             valueToLerp = Mathf.Lerp(startValue, endValue, timeElapsed / lerpDuration);
             timeElapsed += Time.deltaTime;
             alpha.a = Mathf.Lerp(0, 1, valueToLerp);
-            transform.position = Vector2.Lerp(transform.position, new Vector2(transform.position.x, transform.position.y + 10), valueToLerp);
+            transform.position = Vector2.Lerp(startingPos, new Vector2(startingPos.x, startingPos.y + 10), valueToLerp);
             text.color = alpha;
 
             yield return null;

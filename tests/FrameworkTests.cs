@@ -1,4 +1,3 @@
-using System;
 using AFramework;
 using UnityEngine;
 using Xunit;
@@ -34,10 +33,11 @@ public class FrameworkTests : SceneTest
     }
 
     [Fact]
-    public void ShowVarRegistersByIdAndRefusesASecondWithTheSameId()
+    public void ShowVarRegistersByIdAndASecondWithTheSameIdReplacesIt()
     {
         var shown = new ShowVar(4101);
         Assert.Same(shown, ShowVar.showVarDictionary[4101]);
-        Assert.Throws<ArgumentException>(() => new ShowVar(4101));
+        var again = new ShowVar(4101);
+        Assert.Same(again, ShowVar.showVarDictionary[4101]);
     }
 }

@@ -115,7 +115,7 @@ public class PlayerLoopTests : SceneTest
         scene.Game.ChangeChashVaule(5);
         Engine.Run(1);
         Assert.Equal(Color.green, scene.MoneyText.color);
-        Assert.NotEqual(start.y, scene.MoneyText.transform.position.y);
+        Assert.Equal(start.y + 10, scene.MoneyText.transform.position.y, 3);
         Engine.Run(3);
         Assert.Equal(new Color(0, 1, 0, 0), scene.MoneyText.color);
         Assert.Equal(start.y, scene.MoneyText.transform.position.y);

@@ -14,6 +14,15 @@ public class RequestManagerTests : SceneTest
 
         T4EventManager.TriggerEvent(T4EventsID.TRIGGERENDDAY);
         AssertDayFilled(requests);
+
+        Random.InitState(7);
+        var oddProhibited = new HashSet<bool>();
+        for (int day = 0; day < 20; day++)
+        {
+            T4EventManager.TriggerEvent(T4EventsID.TRIGGERENDDAY);
+            oddProhibited.Add(GameManager.Instance.OddProhibited);
+        }
+        Assert.Equal(2, oddProhibited.Count);
     }
 
     private static void AssertDayFilled(RequestManager requests)

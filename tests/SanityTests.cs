@@ -22,7 +22,7 @@ public class SanityTests : SceneTest
         var game = Engine.Add<GameManager>(new GameObject("GameManager"));
         var lights = Enumerable.Range(0, 3).Select(i => new GameObject("Light " + i, typeof(Animator)).GetComponent<Animator>()).ToArray();
         var triggers = lights.Select(l => Engine.Add<AnimatorTrigger>(l.gameObject, "parameterToToggle", "On")).ToArray();
-        Engine.Add<SanityManager>(new GameObject("SanityManager"), "sanitySets", new[]
+        var manager = Engine.Add<SanityManager>(new GameObject("SanityManager"), "sanitySets", new[]
         {
             GameScene.SanityRange(21, 30, triggers[2]), GameScene.SanityRange(0, 10, triggers[0]), GameScene.SanityRange(11, 20, triggers[1])
         });
@@ -40,6 +40,10 @@ public class SanityTests : SceneTest
         Assert.Equal(new[] { false, false, true }, On());
 
         game.EndDay();
+        Assert.Equal(new[] { false, false, false }, On());
+
+        manager.gameObject.SetActive(false);
+        game.IncrementSanity(0, true);
         Assert.Equal(new[] { false, false, false }, On());
     }
 

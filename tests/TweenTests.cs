@@ -34,6 +34,12 @@ public class TweenTests : SceneTest
         AssertNear(new Vector3(10, 6, 0), tween.transform.position);
         Engine.Run(0.4f);
         AssertNear(new Vector3(10, 10, 0), tween.transform.position);
+
+        var backwards = Tween<TweenTransform>(new GameObject("Back"), "isRelative", false, "destinations", new[] { new Vector3(10, 0, 0), new Vector3(10, 10, 0) });
+        backwards.SetDirection(false);
+        backwards.PlayTween(false, 1);
+        Engine.Run(0.2f);
+        AssertNear(new Vector3(10, 6, 0), backwards.transform.position);
     }
 
     [Fact]

@@ -24,9 +24,9 @@ namespace AFramework
         /// <param name="_id">id for accessing this variable attribute</param>
         public ShowVar(int _id)
         {
-            // Dictionary.Add throws on a duplicate id, so each ShowVar id must be unique across
-            // all tagged fields.
-            showVarDictionary.Add(_id, this);
+            // A later construction with the same id, as when the engine re-queries the field's
+            // attributes, replaces the earlier entry.
+            showVarDictionary[_id] = this;
         }
     }
 

@@ -77,9 +77,8 @@ namespace AFramework
         //Step Calculations
         private void CalculateFromAndTo(int step)
         {
-            // Each step starts where the previous one ended, so steps must be entered in order to
-            // chain correctly.
-            linearCalculatedFrom = step == 0 ? from :  calculatedTo;
+            // Each step starts at the preceding destination, so steps chain in either direction.
+            linearCalculatedFrom = step == 0 ? from :  destinations[step - 1];
             calculatedTo = destinations[step];
         }
 

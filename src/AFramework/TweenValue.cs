@@ -37,9 +37,14 @@ namespace AFramework
             switch (valueProperty)
             {
                 case ValueProperty.CanvasGroupAlpha:
-                    // Uses the linear endpoints in both modes, so in Bezier mode it lerps from
-                    // from to the last destination.
-                    canvasGroup.alpha = (1 - t) * linearCalculatedFrom + t * calculatedTo;
+                    if (P_TweenMode == TweenMode.Linear)
+                    {
+                        canvasGroup.alpha = (1 - t) * linearCalculatedFrom + t * calculatedTo;
+                    }
+                    else
+                    {
+                        canvasGroup.alpha = Do_nBezier(t);
+                    }
                 break;
             }
         }
