@@ -52,9 +52,9 @@ namespace AFramework
         private bool killAtStop = false;
 
         //Start variable
-        [SpaceAttribute(10)]
+        [Space(10)]
         [SerializeField]
-        protected Single duration;
+        protected float duration;
 
         [SerializeField]
         protected AnimationCurve curve;
