@@ -70,26 +70,24 @@ public class RequestManager : MonoBehaviour
     /// </summary>
     private void GenerateModels()
     {
-        int nameLenght = 0;
+        int nameLength = 0;
         string name = "";
-        RequestModel requestModel;
         for (int i = 0; i < RequestCount; i++)
         {
             // The upper bound is exclusive, so with 5 and 10 a name gets 5 to 9 consonant-vowel
             // pairs, for example 10 to 18 letters when every pick is a single letter.
-            nameLenght = Random.Range(MinNameLenght, MaxNameLenght);
-            for (int j = 0; j < nameLenght; j++)
+            nameLength = Random.Range(MinNameLenght, MaxNameLenght);
+            for (int j = 0; j < nameLength; j++)
             {
                 name += Consonants[Random.Range(0, Consonants.Length)];
                 name += Vowels[Random.Range(0, Vowels.Length)];
             }
-            requestModel = new RequestModel(name, i+1, Images[Random.Range(0, Images.Count)]);
-            RequestModels.Add(requestModel);
+            RequestModels.Add(new RequestModel(name, i+1, Images[Random.Range(0, Images.Count)]));
             // The name has to be reset here, or each name would carry on from the previous one.
             name = "";
         }
         // This has to run after RequestModels is filled, because it picks from that list.
-        CreateInGameRequestCount();
+        CreateInGameRequests();
 
         // The result is 0 to 3, and only 3 prohibits odd IDs, so odd IDs are prohibited on about
         // one day in four.
@@ -190,7 +188,7 @@ public class RequestManager : MonoBehaviour
     /// Picks distinct valid requests. InGameRequestCount must not exceed RequestModels.Count, or
     /// the duplicate check keeps looping forever.
     /// </summary>
-    private void CreateInGameRequestCount()
+    private void CreateInGameRequests()
     {
         for(int i = 0; i < InGameRequestCount; i++)
         {
