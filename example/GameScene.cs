@@ -29,7 +29,7 @@ public class GameScene
 
     public GameScene(int requestCount, int inGameRequestCount)
     {
-        Game = Engine.Add<GameManager>(new GameObject("GameManager"), "chash", 100, "sanity", 30,
+        Game = Engine.Add<GameManager>(new GameObject("GameManager"), "cash", 100, "sanity", 30,
             "WinningChash", 10, "LoosingChash", -10, "WinningSanity", 5, "LoosingSanity", -10);
         Engine.Add<AudioManager>(new GameObject("AudioManager"));
 

@@ -95,7 +95,7 @@ void PrintScreen()
     Console.WriteLine($"  sanity effects: lights flicker {scene.Lights.GetBool("Flicker")}, ghosts shown {scene.Ghosts.Count(g => g.activeSelf)} of {scene.Ghosts.Length}, clock at {scene.Clock.position}");
     Console.WriteLine($"  curtain alpha: {scene.Curtain.alpha:0.00}");
     var selected = scene.Requests.CurrentSelectedRequest;
-    Console.WriteLine($"state: cash {scene.Game.Chash}, sanity {scene.Game.Sanity}, odd IDs forbidden {scene.Game.OddProhibited}, selected {(selected == null ? "none" : $"ID {selected.ID} {selected.Name}")}");
+    Console.WriteLine($"state: cash {scene.Game.Cash}, sanity {scene.Game.Sanity}, odd IDs forbidden {scene.Game.OddProhibited}, selected {(selected == null ? "none" : $"ID {selected.ID} {selected.Name}")}");
 }
 
 static string Flat(string text) => string.Join(" ", text.Split(new[] { ' ', '\n' }, StringSplitOptions.RemoveEmptyEntries));

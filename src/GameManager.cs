@@ -14,12 +14,12 @@ public class GameManager : MonoBehaviour
 
     private static GameManager instance;
     [SerializeField]
-    private int chash;
+    private int cash;
     [SerializeField]
     private int sanity;
 
     public static GameManager Instance { get => instance; }
-    public int Chash { get => chash; }
+    public int Cash { get => cash; }
     public int Sanity { get => sanity; }
 
     private void Awake()
@@ -37,9 +37,9 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Tells the money text whether this was a gain.
     /// </summary>
-    public void ChangeChashVaule(int value)
+    public void ChangeCashValue(int value)
     {
-        chash += value;
+        cash += value;
         T4EventManager.TriggerEvent(T4EventsID.TWEENMONEYCHANGED, value > 0);
     }
 

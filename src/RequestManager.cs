@@ -117,7 +117,7 @@ public class RequestManager : MonoBehaviour
             RequestModels.Remove(CurrentSelectedRequest);
             T4EventManager.TriggerEvent(T4EventsID.REFRESH);
             T4EventManager.TriggerEvent<string>(T4EventsID.TRIGGERENDTEXT, "Thanks, you are \nthe best");
-            GameManager.Instance.ChangeChashVaule(GameManager.Instance.WinningChash);
+            GameManager.Instance.ChangeCashValue(GameManager.Instance.WinningChash);
             GameManager.Instance.IncrementSanity(GameManager.Instance.WinningSanity, true);
 
             movementTween.PlayTween(true);
@@ -134,7 +134,7 @@ public class RequestManager : MonoBehaviour
             RequestModels.Remove(CurrentSelectedRequest);
             T4EventManager.TriggerEvent(T4EventsID.REFRESH);
             T4EventManager.TriggerEvent<string>(T4EventsID.TRIGGERENDTEXT, "I am sure you have \nmade a mistake");
-            GameManager.Instance.ChangeChashVaule(GameManager.Instance.LoosingChash);
+            GameManager.Instance.ChangeCashValue(GameManager.Instance.LoosingChash);
             GameManager.Instance.IncrementSanity(GameManager.Instance.LoosingSanity, true);
 
             movementTween.PlayTween(true);
@@ -159,7 +159,7 @@ public class RequestManager : MonoBehaviour
             RequestModels.Remove(CurrentSelectedRequest);
             T4EventManager.TriggerEvent(T4EventsID.REFRESH);
             T4EventManager.TriggerEvent<string>(T4EventsID.TRIGGERENDTEXT, "I am sure you have \nmade a mistake");
-            GameManager.Instance.ChangeChashVaule(GameManager.Instance.LoosingChash);
+            GameManager.Instance.ChangeCashValue(GameManager.Instance.LoosingChash);
             T4EventManager.TriggerEvent(T4EventsID.TWEENMONEYCHANGED);
             GameManager.Instance.IncrementSanity(GameManager.Instance.LoosingSanity, true);
 

@@ -51,7 +51,7 @@ public class PlayerLoopTests : SceneTest
         Select(asked);
         scene.List.Confirm();
 
-        Assert.Equal(new[] { 110, 35 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 110, 35 }, new[] { scene.Game.Cash, scene.Game.Sanity });
         Assert.DoesNotContain(asked, scene.Requests.RequestModels);
         Assert.DoesNotContain(asked, scene.Requests.InGameRequestModels);
         Assert.Equal(3, scene.Rows.Count(r => r.Image.gameObject.activeSelf));
@@ -67,14 +67,14 @@ public class PlayerLoopTests : SceneTest
         Select(scene.Requests.InGameRequestModels.First(r => r != asked));
         scene.List.Confirm();
         Assert.Equal("I am sure you have \nmade a mistake", Reply());
-        Assert.Equal(new[] { 90, 20 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 90, 20 }, new[] { scene.Game.Cash, scene.Game.Sanity });
 
         asked = Ask();
         AllowParity(asked, false);
         Select(asked);
         scene.List.Confirm();
         Assert.Equal("I am sure you have \nmade a mistake", Reply());
-        Assert.Equal(new[] { 80, 10 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 80, 10 }, new[] { scene.Game.Cash, scene.Game.Sanity });
         Assert.Equal(Color.red, scene.AnswerLight.color);
     }
 
@@ -85,13 +85,13 @@ public class PlayerLoopTests : SceneTest
         AllowParity(asked, true);
         scene.List.Deny();
         Assert.Equal("I am sure you have \nmade a mistake", Reply());
-        Assert.Equal(new[] { 90, 20 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 90, 20 }, new[] { scene.Game.Cash, scene.Game.Sanity });
 
         asked = Ask();
         AllowParity(asked, false);
         scene.List.Deny();
         Assert.Equal("Ah crap \nI tried", Reply());
-        Assert.Equal(new[] { 90, 25 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 90, 25 }, new[] { scene.Game.Cash, scene.Game.Sanity });
     }
 
     [Fact]
@@ -103,7 +103,7 @@ public class PlayerLoopTests : SceneTest
         scene.List.Confirm();
         scene.List.Deny();
 
-        Assert.Equal(new[] { 100, 30 }, new[] { scene.Game.Chash, scene.Game.Sanity });
+        Assert.Equal(new[] { 100, 30 }, new[] { scene.Game.Cash, scene.Game.Sanity });
         Assert.Equal(4, scene.Requests.InGameRequestModels.Count);
         Assert.Equal(4, scene.Requests.RequestModels.Count);
     }
@@ -112,7 +112,7 @@ public class PlayerLoopTests : SceneTest
     public void TheMoneyTextShowsEachChangeInItsColourThenHidesAtItsStart()
     {
         var start = scene.MoneyText.transform.position;
-        scene.Game.ChangeChashVaule(5);
+        scene.Game.ChangeCashValue(5);
         Engine.Run(1);
         Assert.Equal(Color.green, scene.MoneyText.color);
         Assert.Equal(start.y + 10, scene.MoneyText.transform.position.y, 3);
@@ -120,7 +120,7 @@ public class PlayerLoopTests : SceneTest
         Assert.Equal(new Color(0, 1, 0, 0), scene.MoneyText.color);
         Assert.Equal(start.y, scene.MoneyText.transform.position.y);
 
-        scene.Game.ChangeChashVaule(-5);
+        scene.Game.ChangeCashValue(-5);
         Engine.Run(1);
         Assert.Equal(Color.red, scene.MoneyText.color);
     }
