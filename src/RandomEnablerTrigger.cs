@@ -108,16 +108,16 @@ public class RandomEnablerTrigger : SanityTrigger
         public bool StartBurstStep()
         {
             int randomIndex = Random.Range(0, targets.Length);
-            var l_tempList = new List<int>();
-            while (targets[randomIndex].activeSelf && l_tempList.Count < targets.Length)
+            var activeIndexes = new List<int>();
+            while (targets[randomIndex].activeSelf && activeIndexes.Count < targets.Length)
             {
-                if (!l_tempList.Contains(randomIndex))
+                if (!activeIndexes.Contains(randomIndex))
                 {
-                    l_tempList.Add(randomIndex);
+                    activeIndexes.Add(randomIndex);
                 }
                 randomIndex = Random.Range(0, targets.Length);
             }
-            if (l_tempList.Count < targets.Length)
+            if (activeIndexes.Count < targets.Length)
             {
                 itemIndex = randomIndex;
                 targets[itemIndex].SetActive(true);
