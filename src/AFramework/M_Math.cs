@@ -44,7 +44,7 @@ namespace AFramework
             {
                 // The factorial division is integer division, which is exact for binomial
                 // coefficients, so no precision is lost before the float multiply.
-                arr[i] = (factorials[(itemCount - 1)] / (factorials[i] * factorials[((itemCount - 1) - i)]) * (Mathf.Pow(1 - t, ((itemCount - 1) - i)) * (Mathf.Pow(t, i))));
+                arr[i] = factorials[itemCount - 1] / (factorials[i] * factorials[itemCount - 1 - i]) * (Mathf.Pow(1 - t, itemCount - 1 - i) * Mathf.Pow(t, i));
             }
 
             return arr;
